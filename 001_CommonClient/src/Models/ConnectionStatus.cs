@@ -1,0 +1,11 @@
+namespace Common.Client.Models
+{
+    /// <summary>
+    /// Values follow declaration order starting at zero.
+    /// </summary>
+    public enum ConnectionStatus
+    {
+        Connected,
+        Error
+    }
+}
