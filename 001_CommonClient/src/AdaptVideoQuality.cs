@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using VideoQuality = Common.Client.VideoStream.VideoQuality;
+using Settings = Common.Client.ClientSettings;
 
 namespace Common.Client
 {

@@ -9,7 +9,7 @@ namespace Common.Client
 	using log4net;
 	using System.Text.RegularExpressions;
 	using 얼;
-	using VideoQuality = global::얢.엾.VideoQuality;
+	using VideoQuality = global::Common.Client.VideoStream.VideoQuality;
 
 	public static class ClientSettings
 	{
@@ -88,7 +88,7 @@ namespace Common.Client
 
 			if(string.IsNullOrEmpty(MachineId))
 			{
-				MachineId = 얶.얼(64, false, true, true, false, false, false, false, false);
+				MachineId = PasswordHelper.GenerateRandomPassword(64, false, true, true, false, false, false, false, false);
 			}
 		}
 		#endregion

@@ -49,6 +49,8 @@ namespace Common.Client
 
 			FileInfo fileInfo = new FileInfo(filePath);
 			ContentLength = fileInfo.Length;
+			// 빈 내용도 길이 0인 시퀀스 하나로 보냅니다.
+			ContentTotalSequenceNumber = (int)Math.Max(1, (ContentLength + SequenceSize - 1) / SequenceSize);
 		}
 
 		internal ClipboardContent(ClipboardPacket packet)

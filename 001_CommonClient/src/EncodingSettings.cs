@@ -2,7 +2,7 @@ namespace Common.Client
 {
 	using System;
 	using 얼;
-	using VideoQuality = global::얢.엾.VideoQuality;
+	using VideoQuality = global::Common.Client.VideoStream.VideoQuality;
 
 	public static class EncodingSettings
 	{

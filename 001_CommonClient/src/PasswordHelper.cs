@@ -31,7 +31,7 @@ namespace Common.Client
             }
             else
             {
-                return GenerateRandomPassword(length, options[PasswordElement.CanContainDigit], options[PasswordElement.CanContainUppercaseLetter], options[PasswordElement.CanContainLowercaseLetter], options[PasswordElement.CanContainSpecialSymbol], currentPasswordSettings[PasswordElement.CanContainDigit], currentPasswordSettings[PasswordElement.CanContainUppercaseLetter], currentPasswordSettings[PasswordElement.CanContainLowercaseLetter], currentPasswordSettings[PasswordElement.CanContainSpecialSymbol]);
+                return GenerateRandomPassword(length, options[PasswordElement.NumericChar], options[PasswordElement.Uppercase], options[PasswordElement.Lowercase], options[PasswordElement.SpecialChar], currentPasswordSettings[PasswordElement.NumericChar], currentPasswordSettings[PasswordElement.Uppercase], currentPasswordSettings[PasswordElement.Lowercase], currentPasswordSettings[PasswordElement.SpecialChar]);
             }
         }
         static char GenerateCharacterFrom(List<char> characterSet, Random random)

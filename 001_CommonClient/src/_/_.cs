@@ -63,7 +63,7 @@ namespace 얼
         /// A null section map means no section is hidden, so only the login, mode and admin checks
         /// apply.
         /// </summary>
-        public static bool HasAccessToAdministrationConsole => IsLoggedIn && IsAdministrationMode && 얽.gd != null && 얽.gd.IsAdmin && (global::얼.얋.fw == null || global::얼.얋.fw[HideableSection.AdministrativeConsoleMenuItem]);
+        public static bool HasAccessToAdministrationConsole => IsLoggedIn && IsAdministrationMode && 얽.gd != null && 얽.gd.IsAdmin && (global::얼.얋.fw == null || global::얼.얋.fw[HideableSection.AdministrationTab]);
 
         readonly static ILog log = log4net.LogManager.GetLogger(bc.엥());
 
@@ -135,7 +135,7 @@ namespace 얼
             // carries either all three or none.
             if (string.IsNullOrEmpty(signature) == false)
             {
-                request.Headers.Add(signatureIdHeader, 엶.SignatureGuid.ToString());
+                request.Headers.Add(signatureIdHeader, ClientSettings.SignatureGuid.ToString());
                 request.Headers.Add(signatureHeader, signature);
                 request.Headers.Add(signatureDataHeader, signatureData);
             }
@@ -195,7 +195,7 @@ namespace 얼
         {
             try
             {
-                string path = global::얼.엱.BaseUrl + bc.엁얚() + 엶.MachineId + bc.엁얳();
+                string path = global::얼.엱.BaseUrl + bc.엁얚() + ClientSettings.MachineId + bc.엁얳();
                 var response = await httpClient.SendAsync(얼(HttpMethod.Get, path));
                 response.EnsureSuccessStatusCode();
             }
@@ -310,7 +310,7 @@ namespace 얼
                 OnWhitelistChecked(value);
                 // The session counts as validated only when the response body matches that display
                 // name exactly, by ordinal comparison.
-                if (value == 얱.DisplayName)
+                if (value == EncodingSettings.DisplayName)
                     OnValidatedSession();
             }
             catch (Exception e)
@@ -397,7 +397,7 @@ namespace 얼
         {
             // Local clock time is the fallback, returned when the request fails or the header is
             // missing.
-            DateTime start = 엉.UtcNow;
+            DateTime start = DateTime.UtcNow;
             try
             {
                 string url = global::얼.엱.BaseUrl + bc.엁엤();
@@ -431,9 +431,9 @@ namespace 얼
 
             // A machine id is generated only when none is set, so an existing id is kept across
             // calls.
-            if (string.IsNullOrEmpty(엶.MachineId))
+            if (string.IsNullOrEmpty(ClientSettings.MachineId))
             {
-                엶.MachineId = 얶.얼(64, false, true, true, false, false, false, false, false);
+                ClientSettings.MachineId = PasswordHelper.GenerateRandomPassword(64, false, true, true, false, false, false, false, false);
             }
             // Registration is fire-and-forget. The whitelist call logs its own exceptions, and the
             // timeout setup below does not wait for it.

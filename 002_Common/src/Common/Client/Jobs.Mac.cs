@@ -30,7 +30,7 @@ namespace Common.Client
 		// 예시 7z a 7ziptest.7z test.img - test.img 이름으로 압축해주니깐 반드시 이미지 이름/폴더명을 명시해야 함
 
 		/// <summary>[실행 관련 명령어] 7ziptest.7z는 변수를 통해서전달받음</summary>
-		private const string COMMAND = " --noreset -m0=LZMA2 -mmt=on";
+		private const string COMMAND = " -m0=LZMA2 -mmt=on";
 
 		#endregion
 
@@ -244,7 +244,7 @@ namespace Common.Client
 
 			// COMMAND_UNZIP is placed directly before the quoted source, so it must end with its
 			// own separator.
-			var arguments = $"{COMMAND_UNZIP}\"{EscapeArgument(source)}\" -d \"{EscapeArgument(output)}\"";
+			var arguments = $"{COMMAND_UNZIP}\"{EscapeArgument(source)}\" -o\"{EscapeArgument(output)}\"";
 
 			try
 			{
