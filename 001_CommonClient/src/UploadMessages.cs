@@ -1,5 +1,4 @@
 using System.IO;
-using System.Text;
 using Common.Client.Messaging;
 
 namespace Common.Client
@@ -20,18 +19,6 @@ namespace Common.Client
             }))
         {
         }
-
-        internal static byte[] Write(System.Action<BinaryWriter> write)
-        {
-            using (var stream = new MemoryStream())
-            {
-                using (var writer = new BinaryWriter(stream, Encoding.UTF8))
-                {
-                    write(writer);
-                }
-                return stream.ToArray();
-            }
-        }
     }
 
     /// <summary>
@@ -40,7 +27,7 @@ namespace Common.Client
     public class FileChunkMessage : Message
     {
         public FileChunkMessage(int id, int chunkNumber, byte[] data, int size)
-            : base(MessageType.UploadFile, UploadFileContent.Write(writer =>
+            : base(MessageType.UploadFile, Write(writer =>
             {
                 writer.Write(id);
                 writer.Write(chunkNumber);

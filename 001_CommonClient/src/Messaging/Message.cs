@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Text;
+
 namespace Common.Client.Messaging
 {
     /// <summary>
@@ -12,6 +16,21 @@ namespace Common.Client.Messaging
         {
             Type = type;
             Payload = payload;
+        }
+
+        /// <summary>
+        /// The payload that the given writes make.
+        /// </summary>
+        protected static byte[] Write(Action<BinaryWriter> write)
+        {
+            using (var stream = new MemoryStream())
+            {
+                using (var writer = new BinaryWriter(stream, Encoding.UTF8))
+                {
+                    write(writer);
+                }
+                return stream.ToArray();
+            }
         }
     }
 }
