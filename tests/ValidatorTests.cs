@@ -79,6 +79,7 @@ namespace CommonClient.Tests
         [InlineData("[Sec]\nuser={RandomPassword}\n", true)]
         [InlineData("[Sec]\nuser={Unknown}\n", false)]
         [InlineData("[Sec]\nthis line is no key\n", false)]
+        [InlineData("[Sec]\nuser=a}b\n", false)]
         public void SyntaxCheckRefusesUnresolvableOrBrokenText(string setting, bool expected)
         {
             bool ok = Validator.IsSyntaxValidatedSetting(setting, out string errmsg, () => "p");
@@ -86,6 +87,22 @@ namespace CommonClient.Tests
             Assert.Equal(expected, ok);
             Assert.Equal(expected, errmsg == string.Empty);
             Assert.Equal(setting.Contains("{Unknown}"), errmsg.Contains("{Unknown}"));
+        }
+
+        [Fact]
+        public void SettingsTextIsCheckedEvenWhenTheWorkingFolderIsReadOnly()
+        {
+            string workingFolder = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory("/proc");
+            try
+            {
+                Assert.True(Validator.IsSyntaxValidatedSetting("[Sec]\nuser=x\n", out _));
+                Assert.Single(new PasswordSettingsList("[Sec]\nuser=x\n").SettingList);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(workingFolder);
+            }
         }
 
         [Fact]

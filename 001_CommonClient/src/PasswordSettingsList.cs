@@ -16,7 +16,7 @@ namespace Common.Client
         private static readonly ILog _loggerInstant = LogManager.GetLogger(Resources.PasswordSettingsListLoggerInstant);
 
         public List<PasswordSettingItem> SettingList;
-        public string TempFile = Path.GetRandomFileName();
+        public string TempFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         public PasswordSettingsList(string jsonSection, RandomPasswordValueProvider randomPasswordValueProvider = null)
         {
             // An empty section leaves SettingList null, not empty, so callers must check for null.
@@ -27,7 +27,7 @@ namespace Common.Client
             {
                 SettingList = new List<PasswordSettingItem>();
                 // The INI parser reads from a file, so the text goes through a temp file in the
-                // working directory, deleted in finally even on failure.
+                // temp folder, deleted in finally even on failure.
                 File.WriteAllText(TempFile, jsonSection, Encoding.Unicode);
 
                 var fileIniDate = new FileIniDataParser();
@@ -60,8 +60,9 @@ namespace Common.Client
             }
             catch(Exception ex)
             {
-                // A parse error is logged and SettingList keeps the sections read before it.
+                // A parse error is logged and SettingList is left null, as for an empty section.
                 _loggerInstant.Error(Resources.PasswordSettingsListException_00, ex);
+                SettingList = null;
             }
             finally
             {

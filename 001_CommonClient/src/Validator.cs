@@ -43,6 +43,7 @@ namespace Common.Client
             catch (Exception ex)
             {
                 _loggerInstance.Error(Resources.ClientCommon_Validator_Exception, ex);
+                IsValidated = false;
             }
 
             resolvedSetting = batch;
@@ -97,7 +98,7 @@ namespace Common.Client
             }
             // Syntax is only checked once placeholders resolve; the INI parse works on the raw
             // text, not the resolved one.
-            string tempfile = Path.GetRandomFileName();
+            string tempfile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             try
             {
                 File.WriteAllText(tempfile, setting, Encoding.Unicode);

@@ -98,7 +98,7 @@ namespace Common.Client
 
 			try
 			{
-				var process = new Process
+				using var process = new Process
 				{
 					StartInfo = new ProcessStartInfo
 					{
@@ -152,6 +152,8 @@ namespace Common.Client
 				return false;
 			}
 
+			source = Path.TrimEndingDirectorySeparator(source);
+
 			// The archive is named after the folder, so compressing "/a/photos" yields "photos"
 			// plus the extension in the temp folder. Folders with the same name map to the same
 			// archive path.
@@ -172,7 +174,7 @@ namespace Common.Client
 				string.Format(COMMAND_FORMAT, $"\"{EscapeArgument(output)}\"", COMMAND, $"\"{EscapeArgument(sourcePath)}\"");
 			try
 			{
-				var process = new Process
+				using var process = new Process
 				{
 					StartInfo = new ProcessStartInfo
 					{
@@ -194,7 +196,7 @@ namespace Common.Client
 			}
 			catch (Exception exception)
 			{
-				Log.Error($"{COMMAND_7ZA} Process로 압축을 실행할 수 없습니다. {source}", exception);
+				Log.Error(exception, $"{COMMAND_7ZA} Process로 압축을 실행할 수 없습니다. {source}");
 				return false;
 			}
 		}
@@ -258,7 +260,7 @@ namespace Common.Client
 					WindowStyle = ProcessWindowStyle.Hidden
 				};
 
-				var process = new Process
+				using var process = new Process
 				{
 					StartInfo = processInfo
 				};
@@ -273,7 +275,7 @@ namespace Common.Client
 			}
 			catch (Exception exception)
 			{
-				Log.Error($"{COMMAND_7ZA} Process로 압축 해제를 실행할 수 없습니다. {source}", exception);
+				Log.Error(exception, $"{COMMAND_7ZA} Process로 압축 해제를 실행할 수 없습니다. {source}");
 				return false;
 			}
 		}
